@@ -1,0 +1,5 @@
+public interface IPlayerScore
+{
+    int GetScore();
+    int GetTickets();
+}

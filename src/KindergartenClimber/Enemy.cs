@@ -1,0 +1,9 @@
+namespace KindergartenClimber {
+    public class Enemy : Entity
+    {
+        public override void OnHit(PlayerController player)
+        {
+            GameManager.instance.Lost();
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+// Runs while its object is active, showing the object of the current step; its end is remembered.
+public abstract class TutorialController : InputController
+{
+    public GameObject[] steps;
+
+    protected int currentStep;
+    protected float timeThisStep;
+
+    protected abstract void Init();
+    protected abstract void DoStep();
+
+    public bool IsDone()
+    {
+        return PlayerPrefs.GetInt(GetType().FullName + ".done") == 1;
+    }
+
+    private void Start()
+    {
+        Init();
+        ShowStep();
+    }
+
+    private void Update()
+    {
+        timeThisStep += Time.deltaTime;
+        DoStep();
+    }
+
+    protected void NextStep()
+    {
+        currentStep++;
+        timeThisStep = 0;
+        ShowStep();
+        if (currentStep >= steps.Length)
+        {
+            PlayerPrefs.SetInt(GetType().FullName + ".done", 1);
+            gameObject.SetActive(false);
+        }
+    }
+
+    private void ShowStep()
+    {
+        for (int i = 0; i < steps.Length; i++)
+        {
+            steps[i].SetActive(i == currentStep);
+        }
+    }
+}

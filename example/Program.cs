@@ -19,8 +19,49 @@ public static class Program
                         + $"direction {(player.GetDirection() > 0 ? "up" : "down")}, height {player.transform.position.y:F0}";
                 });
                 return 0;
+            case "climber":
+                Scenes.Climber();
+                PlayGame(numbers, () =>
+                {
+                    KindergartenClimber.GameManager game = KindergartenClimber.GameManager.instance;
+                    float topWall = UnityEngine.Object.FindObjectsOfType<KindergartenClimber.Entity>().Where(entity => entity.name.StartsWith("Walls")).Max(entity => entity.transform.position.y);
+                    return $"runningTime {game.runningTime:F1}, stars {game.player.GetComponent<KindergartenClimber.PlayerScore>().GetTotalBoost()}, "
+                        + $"side {(game.player.transform.position.x < 0 ? "left" : "right")}, top wall {topWall:F0}";
+                });
+                return 0;
+            case "trophies":
+                TrophyScroll scroll = Scenes.Trophies("SkySwimmer");
+                Scenes.Run(1);
+                foreach (TrophyImage trophy in UnityEngine.Object.FindObjectsOfType<TrophyImage>())
+                {
+                    Debug.Log($"{trophy.game} trophy {trophy.trophyIndex + 1}: {trophy.GetComponent<UnityEngine.UI.Image>().color}");
+                }
+                foreach (float position in numbers)
+                {
+                    scroll.OnBeginDrag(null);
+                    scroll.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition = position;
+                    scroll.OnEndDrag(null);
+                    Scenes.Run(2);
+                    Debug.Log($"dragged to {position:F2}, rests at {scroll.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition:F2}");
+                }
+                return 0;
+            case "video":
+                SystemInfo.systemMemorySize = numbers.Length > 1 ? (int)numbers[1] : SystemInfo.systemMemorySize;
+                VideoScript[] views = Scenes.Video(numbers.Length > 0 ? (int)numbers[0] : 16);
+                Scenes.Run(30, null, () =>
+                {
+                    Array.ForEach(views, view => view.transform.position += new Vector3(-600f / Scenes.FramesPerSecond, 0));
+                    if (Scenes.frame % Scenes.FramesPerSecond == 0)
+                    {
+                        UnityEngine.Video.VideoPlayer[] players = views.Select(view => view.GetComponent<UnityEngine.Video.VideoPlayer>()).ToArray();
+                        Debug.Log($"{Scenes.time:F0}s: clips {string.Join(" ", Enumerable.Range(0, views.Length).Where(i => players[i].clip != null))}; "
+                            + $"playing {string.Join(" ", Enumerable.Range(0, views.Length).Where(i => players[i].isPlaying))}; "
+                            + $"active clips {players.Count(player => player.clip != null)}");
+                    }
+                });
+                return 0;
             default:
-                Console.WriteLine("usage: dotnet run --project example -- sky|climber [touch times in seconds...]");
+                Console.WriteLine("usage: dotnet run --project example -- sky|climber [touch times in seconds...] | trophies [drag positions 0..1...] | video [views] [memory MB]");
                 return 1;
         }
     }

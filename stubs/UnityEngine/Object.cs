@@ -52,7 +52,7 @@ namespace UnityEngine
 
         // Done at the end of the frame, as Unity does; only GameObjects are destroyed here.
         public static void Destroy(Object obj) => PlayerLoop.destroyQueue.Add(obj);
-        public static void Destroy(Object obj, float delay) => PlayerLoop.timedDestroys.Add((obj, delay));
+        public static void Destroy(Object obj, float delay) => PlayerLoop.timedDestroys.Add((obj, Time.time + delay));
 
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).dontDestroyOnLoad = true;
 

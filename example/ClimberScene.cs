@@ -34,7 +34,7 @@ public static partial class Scenes
         map.patterns = new[]
         {
             Pattern("Start", ("Boost", -480, 0), ("Boost", -480, 500), ("Boost", 480, 1000)),
-            Pattern("Enemies", ("Enemy", 480, 0), ("Boost", -480, 400), ("Enemy", -480, 1200)),
+            Pattern("Enemies", ("Enemy", 400, 0), ("Boost", -480, 400), ("Enemy", 400, 1200)),
             Pattern("Boosts", ("Boost", 480, 0), ("Boost", 480, 400)),
         };
         foreach (GameObject pattern in map.patterns)

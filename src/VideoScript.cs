@@ -64,6 +64,12 @@ public class VideoScript : MonoBehaviour {
 		activeClips++;
 	}
 
+	private void OnDestroy() {
+		if (isSetup) {
+			activeClips--;
+		}
+	}
+
 	void VideoErrorEvent(VideoPlayer player, string message) {
 		Debug.Log("Recieved error " + message);
 		videoError = true;

@@ -52,15 +52,15 @@ namespace KindergartenClimber {
 
             SpawnNextSection();
 
+			int patternIter = spawnPatternsNames.IndexOf("Start");
+			if (patternIter != -1) {
+				RemovePatterns(patternIter);	
+			}
+
 			if (Singleton<SceneManagerCustom>.instance.IsNewScene()) {
 				SpawnPattern("Start");	
 			} else {
 				SpawnCustomRandomPattern();
-			}
-
-			int patternIter = spawnPatternsNames.IndexOf("Start");
-			if (patternIter != -1) {
-				RemovePatterns(patternIter);	
 			}
 		}
 

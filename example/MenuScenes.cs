@@ -31,6 +31,16 @@ public static partial class Scenes
         return trophyScroll;
     }
 
+    // A drag of the scroll to a position, as the event system hands it on, and two seconds to come to rest.
+    public static void Drag(ScrollRect scroll, float position)
+    {
+        TrophyScroll trophyScroll = scroll.GetComponent<TrophyScroll>();
+        trophyScroll.OnBeginDrag(null);
+        scroll.horizontalNormalizedPosition = position;
+        trophyScroll.OnEndDrag(null);
+        Run(2);
+    }
+
     // A row of video views, 700 pixels apart from the left of the screen.
     public static VideoScript[] Video(int views)
     {
@@ -38,7 +48,7 @@ public static partial class Scenes
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         return Enumerable.Range(0, views).Select(index =>
         {
-            GameObject view = Ui("View " + index, index * 700, 540, 640, 360);
+            GameObject view = Ui(index.ToString(), index * 700, 540, 640, 360);
             view.AddComponent<VideoPlayer>();
             view.AddComponent<RawImage>();
             VideoScript video = view.AddComponent<VideoScript>();

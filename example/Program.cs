@@ -1,6 +1,11 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Video;
+using Climber = KindergartenClimber;
+using Object = UnityEngine.Object;
+using Sky = SkySwimmer;
 
 public static class Program
 {
@@ -13,8 +18,8 @@ public static class Program
                 Scenes.Sky();
                 PlayGame(numbers, () =>
                 {
-                    SkySwimmer.PlayerInput player = SkySwimmer.GameManager.instance.player;
-                    SkySwimmer.PlayerScore score = player.GetComponent<SkySwimmer.PlayerScore>();
+                    Sky.PlayerInput player = Sky.GameManager.instance.player;
+                    Sky.PlayerScore score = player.GetComponent<Sky.PlayerScore>();
                     return $"distance {score.GetScore()}, lives {player.GetComponent<PlayerHealth>().lives}, tickets {score.GetTickets()}, "
                         + $"direction {(player.GetDirection() > 0 ? "up" : "down")}, height {player.transform.position.y:F0}";
                 });
@@ -23,45 +28,41 @@ public static class Program
                 Scenes.Climber();
                 PlayGame(numbers, () =>
                 {
-                    KindergartenClimber.GameManager game = KindergartenClimber.GameManager.instance;
-                    float topWall = UnityEngine.Object.FindObjectsOfType<KindergartenClimber.Entity>().Where(entity => entity.name.StartsWith("Walls")).Max(entity => entity.transform.position.y);
-                    return $"runningTime {game.runningTime:F1}, stars {game.player.GetComponent<KindergartenClimber.PlayerScore>().GetTotalBoost()}, "
+                    Climber.GameManager game = Climber.GameManager.instance;
+                    float topWall = Object.FindObjectsOfType<Climber.Entity>().Where(entity => entity.name.StartsWith("Walls")).Max(entity => entity.transform.position.y);
+                    return $"runningTime {game.runningTime:F1}, stars {game.player.GetComponent<Climber.PlayerScore>().GetTotalBoost()}, "
                         + $"side {(game.player.transform.position.x < 0 ? "left" : "right")}, top wall {topWall:F0}";
                 });
                 return 0;
             case "trophies":
-                TrophyScroll scroll = Scenes.Trophies("SkySwimmer");
+                ScrollRect scroll = Scenes.Trophies("SkySwimmer").GetComponent<ScrollRect>();
                 Scenes.Run(1);
-                foreach (TrophyImage trophy in UnityEngine.Object.FindObjectsOfType<TrophyImage>())
+                foreach (TrophyImage trophy in Object.FindObjectsOfType<TrophyImage>())
                 {
-                    Debug.Log($"{trophy.game} trophy {trophy.trophyIndex + 1}: {trophy.GetComponent<UnityEngine.UI.Image>().color}");
+                    Debug.Log($"{trophy.game} trophy {trophy.trophyIndex + 1}: {trophy.GetComponent<Image>().color}");
                 }
                 foreach (float position in numbers)
                 {
-                    scroll.OnBeginDrag(null);
-                    scroll.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition = position;
-                    scroll.OnEndDrag(null);
-                    Scenes.Run(2);
-                    Debug.Log($"dragged to {position:F2}, rests at {scroll.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition:F2}");
+                    Scenes.Drag(scroll, position);
+                    Debug.Log($"dragged to {position:F2}, rests at {scroll.horizontalNormalizedPosition:F2}");
                 }
                 return 0;
             case "video":
                 SystemInfo.systemMemorySize = numbers.Length > 1 ? (int)numbers[1] : SystemInfo.systemMemorySize;
-                VideoScript[] views = Scenes.Video(numbers.Length > 0 ? (int)numbers[0] : 16);
+                VideoPlayer[] players = Scenes.Video(numbers.Length > 0 ? (int)numbers[0] : 16).Select(view => view.GetComponent<VideoPlayer>()).ToArray();
+                Func<Func<VideoPlayer, bool>, string> views = which => string.Join(" ", players.Where(which).Select(player => player.name));
                 Scenes.Run(30, null, () =>
                 {
-                    Array.ForEach(views, view => view.transform.position += new Vector3(-600f / Scenes.FramesPerSecond, 0));
+                    Array.ForEach(players, player => player.transform.position += new Vector3(-600f / Scenes.FramesPerSecond, 0));
                     if (Scenes.frame % Scenes.FramesPerSecond == 0)
                     {
-                        UnityEngine.Video.VideoPlayer[] players = views.Select(view => view.GetComponent<UnityEngine.Video.VideoPlayer>()).ToArray();
-                        Debug.Log($"{Scenes.time:F0}s: clips {string.Join(" ", Enumerable.Range(0, views.Length).Where(i => players[i].clip != null))}; "
-                            + $"playing {string.Join(" ", Enumerable.Range(0, views.Length).Where(i => players[i].isPlaying))}; "
+                        Debug.Log($"{Scenes.time:F0}s: clips {views(player => player.clip != null)}; playing {views(player => player.isPlaying)}; "
                             + $"active clips {players.Count(player => player.clip != null)}");
                     }
                 });
                 return 0;
             default:
-                Console.WriteLine("usage: dotnet run --project example -- sky|climber [touch times in seconds...] | trophies [drag positions 0..1...] | video [views] [memory MB]");
+                Console.WriteLine("usage: sky|climber [touch times in seconds...] | trophies [drag positions 0..1...] | video [views] [memory MB]");
                 return 1;
         }
     }
@@ -73,7 +74,7 @@ public static class Program
         bool continued = false;
         Scenes.Run(60, touchTimes, () =>
         {
-            AbstractGameManager game = UnityEngine.Object.FindObjectOfType<AbstractGameManager>();
+            AbstractGameManager game = Object.FindObjectOfType<AbstractGameManager>();
             if (!continued && game.IsPaused())
             {
                 continued = true;

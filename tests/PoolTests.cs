@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -7,6 +10,23 @@ using Xunit;
 
 public class PoolTests
 {
+    // An entity template of the scene's patterns.
+    public static GameObject Template<T>(string name) where T : PatternSpawner
+    {
+        return UnityEngine.Object.FindObjectOfType<T>().patterns.SelectMany(pattern => pattern.transform.Cast<Transform>()).First(child => child.name == name).gameObject;
+    }
+
+    // What the frames of `seconds` print.
+    public static string Output(float seconds)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Scenes.Run(seconds);
+        Console.SetOut(console);
+        return output.ToString();
+    }
+
     [Fact]
     public void PoolHandsARemovedCopyOutAgainButNeverADestroyedOne()
     {
@@ -19,7 +39,7 @@ public class PoolTests
         Assert.Same(copy, ObjectPool.SpawnGameObject(prefab, new Vector3(5, 6)));
         Assert.Equal(6, copy.transform.position.y);
         ObjectPool.RemoveObject(copy);
-        Object.Destroy(copy);
+        UnityEngine.Object.Destroy(copy);
         PlayerLoop.RunFrame(0.1f);
         Assert.NotSame(copy, ObjectPool.SpawnGameObject(prefab));
     }

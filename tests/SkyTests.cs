@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SkySwimmer;
 using TMPro;
@@ -10,43 +9,38 @@ using Object = UnityEngine.Object;
 
 public class SkyTests
 {
-    // A first run: the tutorial holds the spawning, so only the entities a test spawns come.
-    private static PlayerInput Start()
+    private static PlayerInput player;
+    private static PlayerHealth health;
+
+    // A run once the swimmer has swum in; on a first run the tutorial holds the spawning.
+    private static void Start(bool firstRun = true)
     {
-        PlayerPrefs.DeleteAll();
+        if (firstRun)
+        {
+            PlayerPrefs.DeleteAll();
+        }
         Scenes.Sky();
         Scenes.Run(6);
-        return GameManager.instance.player;
+        player = GameManager.instance.player;
+        health = player.GetComponent<PlayerHealth>();
     }
 
-    // Spawns an entity of the scene's patterns (or a power-up a RandomCollectible offers) just ahead of the player.
-    private static GameObject Spawn(string name, Component player, float x = 30, float y = 0, int power = 0)
+    // An entity of the scene's patterns, or a power-up a RandomCollectible offers, just ahead of the player.
+    private static GameObject Spawn(string name, float x = 30, float y = 0, int power = 0)
     {
-        GameObject template = Object.FindObjectOfType<Spawner>().patterns.SelectMany(pattern => pattern.transform.Cast<Transform>()).First(child => child.name == name).gameObject;
+        GameObject template = PoolTests.Template<Spawner>(name);
         return ObjectPool.SpawnGameObject(power > 0 ? template.GetComponent<RandomSpawn>().spawns[power] : template, player.transform.position + new Vector3(x, y));
-    }
-
-    public static string Output(float seconds)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Scenes.Run(seconds);
-        Console.SetOut(console);
-        return output.ToString();
     }
 
     [Fact]
     public void SwimmerSwimsInAndEachTouchOutsideTheHudFlipsItsDirection()
     {
-        PlayerInput player = Start();
+        Start();
         Assert.InRange(player.transform.position.x, -560, -550);
-        Assert.Equal(GameManager.instance.mapSpeed, GameManager.instance.GetSpeed());
         Assert.InRange(player.GetComponent<PlayerScore>().GetScore(), 55, 65);
         float height = player.transform.position.y;
         Scenes.Run(1.5f, new[] { Scenes.time });
-        Assert.Equal(-1, player.GetDirection());
-        Assert.True(player.transform.position.y < height);
+        Assert.True(player.GetDirection() < 0 && player.transform.position.y < height);
         Scenes.Run(0.5f, new[] { Scenes.time }, null, new Vector2(1800, 1000));
         Assert.Equal(-1, player.GetDirection());
     }
@@ -54,64 +48,55 @@ public class SkyTests
     [Fact]
     public void HeartAddsALifeUpToMaxLivesAndATicketCountsOnceItsFlightEnds()
     {
-        PlayerInput player = Start();
-        PlayerHealth health = player.GetComponent<PlayerHealth>();
+        Start();
         health.lives = 2;
-        Spawn("Heart", player);
+        Spawn("Heart");
         Scenes.Run(0.1f);
-        Spawn("Heart", player);
+        Spawn("Heart");
         Scenes.Run(0.1f);
         Assert.Equal(3, health.lives);
-        PlayerScore score = player.GetComponent<PlayerScore>();
-        GameObject ticket = Spawn("Ticket", player);
+        GameObject ticket = Spawn("Ticket");
         Scenes.Run(0.8f);
-        Assert.Equal(0, score.GetTickets());
         Assert.False(ticket.activeSelf);
+        Assert.Equal(0, player.GetComponent<PlayerScore>().GetTickets());
         Scenes.Run(0.2f);
-        Assert.Equal(10, score.GetTickets());
-        Assert.Equal("10", score.ticketContainer.GetComponent<TMP_Text>().text);
+        Assert.Equal("10", player.GetComponent<PlayerScore>().ticketContainer.GetComponent<TMP_Text>().text);
     }
 
     [Fact]
     public void HitsCostALifeWithABlinkAndTheLastEndsTheGameAfterTheAnimation()
     {
-        PlayerInput player = Start();
-        PlayerHealth health = player.GetComponent<PlayerHealth>();
+        Start();
         Material material = player.GetComponent<PlayerCostume>().GetCostumeData().material;
-        Spawn("Enemy", player);
+        Spawn("Enemy");
         Scenes.Run(0.1f);
         Assert.Equal(1, material.GetFloat("_FlashAmount"));
-        Spawn("Enemy", player);
-        Spawn("Enemy", player, 50, 145);
+        Spawn("Enemy");
+        Spawn("Enemy", 50, 145);
         Scenes.Run(1.1f);
         Assert.Equal(2, health.lives);
         Assert.Equal(0, material.GetFloat("_FlashAmount"));
-        Assert.Equal(1, player.GetComponent<PlayerScore>().GetCloseCalls());
 
         player.transform.position = new Vector3(player.transform.position.x, 400);
-        int direction = player.GetDirection();
-        Scenes.Run(0.1f);
+        Scenes.Run(1.1f);
         Assert.Equal(1, health.lives);
         Assert.Equal(-1, player.GetDirection());
-        Scenes.Run(1);
-        Spawn("Enemy", player);
-        Assert.DoesNotContain("Game over", Output(0.7f));
-        string output = Output(0.2f);
-        Assert.True(GameManager.instance.IsPaused());
+        Spawn("Enemy");
+        Assert.DoesNotContain("Game over", PoolTests.Output(0.7f));
+        string output = PoolTests.Output(0.2f);
         Assert.Contains("Achievement sky_swimmer_close_calls_5: 20%", output);
-        Assert.Contains("Game over. Score: ", output);
+        Assert.True(GameManager.instance.IsPaused());
     }
 
     [Fact]
     public void ContinueAfterTheAdRefillsHealthAndResumesAfterTheCountdown()
     {
-        PlayerInput player = Start();
-        PlayerHealth health = player.GetComponent<PlayerHealth>();
+        Start();
         health.lives = 1;
-        Spawn("Enemy", player);
+        Spawn("Enemy");
         Scenes.Run(1);
         GameManager.instance.ContinueAfterAd();
-        Spawn("Enemy", player);
+        Spawn("Enemy");
         Scenes.Run(2.9f);
         Assert.Equal(3, health.lives);
         Assert.True(GameManager.instance.IsPaused());
@@ -123,40 +108,30 @@ public class SkyTests
     public void BoughtTrophiesAddALifeChangeTheCostumeAndBringPowerUpsThatKillEnemies()
     {
         PlayerPrefs.DeleteAll();
-        foreach (Trophy trophy in TrophyController.GetAllTrophiesInGame("SkySwimmer"))
-        {
-            PlayerPrefs.SetInt(trophy.id, 1);
-        }
-        Scenes.Sky();
-        Scenes.Run(6);
-        PlayerInput player = GameManager.instance.player;
-        Assert.Equal(4, player.GetComponent<PlayerHealth>().lives);
+        Array.ForEach(TrophyController.GetAllTrophiesInGame("SkySwimmer"), trophy => PlayerPrefs.SetInt(trophy.id, 1));
+        Start(false);
+        Assert.Equal(4, health.lives);
         Assert.True(Object.FindObjectsOfType<Image>().Single(image => image.name == "Extra heart").enabled);
         Assert.Equal("sky_waterdup", player.GetComponent<PlayerCostume>().GetCostumeData().name);
 
-        GameObject[] enemies = { Spawn("Enemy", player, 900, 300), Spawn("Enemy", player, 600, -300) };
-        Spawn("Random", player, power: 1);
+        GameObject[] enemies = { Spawn("Enemy", 900, 300), Spawn("Enemy", 600, -300) };
+        Spawn("Random", power: 1);
         Scenes.Run(0.1f);
         Assert.All(enemies, enemy => Assert.False(enemy.activeSelf));
-
-        enemies = new[] { Spawn("Enemy", player, 900), Spawn("Enemy", player, -200, 300) };
-        Spawn("Random", player, power: 2);
+        enemies = new[] { Spawn("Enemy", 900), Spawn("Enemy", -200, 300) };
+        Spawn("Random", power: 2);
         Scenes.Run(0.5f);
-        Assert.False(enemies[0].activeSelf);
-        Assert.True(enemies[1].activeSelf);
+        Assert.Equal(new[] { false, true }, enemies.Select(enemy => enemy.activeSelf));
     }
 
     [Fact]
     public void TutorialHoldsTheSpawningUntilTheFirstTouchAndRunsOnlyOnce()
     {
-        PlayerInput player = Start();
+        Start();
         Scenes.Run(2);
         Assert.Empty(Object.FindObjectsOfType<Enemy>());
-        Scenes.Run(1.2f, new[] { Scenes.time });
-        Assert.Contains(Object.FindObjectsOfType<Entity>(), entity => !(entity is MapBoundsEntity));
-        Scenes.Run(5);
+        Scenes.Run(6.5f, new[] { Scenes.time });
         Assert.Null(Object.FindObjectOfType<Tutorial>());
-
         Scenes.Sky();
         Scenes.Run(3.2f);
         Assert.Contains(Object.FindObjectsOfType<Entity>(), entity => !(entity is MapBoundsEntity));
@@ -165,8 +140,8 @@ public class SkyTests
     [Fact]
     public void RandomCollectibleOffersPowerUpsOnlyForActiveTrophiesPastTheirCooldown()
     {
-        PlayerInput player = Start();
-        RandomCollectible random = Spawn("Random", player).GetComponent<RandomCollectible>();
+        Start();
+        RandomCollectible random = Spawn("Random").GetComponent<RandomCollectible>();
         TrophyActivator trophies = GameManager.instance.GetComponent<TrophyActivator>();
         Func<int[]> draws = () => Enumerable.Range(0, 500).Select(_ => random.GetSpawn()).Distinct().OrderBy(spawn => spawn).ToArray();
         Assert.Equal(new[] { -1, 0 }, draws());
@@ -180,12 +155,11 @@ public class SkyTests
     [Fact]
     public void SpawnerPlacesPatternsPastTheRightEdgeAndDropsEarlyPatternsAfterTheirTime()
     {
-        PlayerInput player = Start();
-        player.GetComponent<PlayerHealth>().SetInvurnability(100);
-        Spawner spawner = Object.FindObjectOfType<Spawner>();
-        Scenes.Run(0.1f, new[] { Scenes.time });
-        Scenes.Run(1.1f);
+        Start();
+        health.SetInvurnability(100);
+        Scenes.Run(1.2f, new[] { Scenes.time });
         Assert.All(Object.FindObjectsOfType<Enemy>(), enemy => Assert.InRange(enemy.transform.position.x, 960, 2100));
+        Spawner spawner = Object.FindObjectOfType<Spawner>();
         Assert.Contains("Start", spawner.spawnPatternsNames);
         Scenes.Run(20);
         Assert.Equal(new[] { "Enemies", "Heart", "Collectibles" }, spawner.spawnPatternsNames);

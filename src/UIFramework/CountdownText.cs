@@ -33,7 +33,6 @@ namespace UIFramework
             TMP_Text text = GetComponent<TMP_Text>();
             while (touchToStart)
             {
-                text.text = "Touch to start";
                 touchToStart = Input.touchCount == 0;
                 yield return null;
             }

@@ -26,11 +26,12 @@ public class ClimberTests
     public void FirstTouchStartsTheClimbAndTheMapComesDownStartPatternFirstOnlyOnAFreshScene()
     {
         SceneManager.LoadScene("menu");
+        Random.InitState(3);
         Scenes.Climber();
         Scenes.Run(3);
         Assert.False(GameManager.instance.player.enabled);
         Assert.Equal(new[] { -480f, -480, 480 }, Object.FindObjectsOfType<Boost>().Select(boost => boost.transform.position.x));
-        Start();
+        Scenes.Run(3.5f, new[] { Scenes.time });
         Assert.InRange(GameManager.instance.runningTime, 0.3f, 0.5f);
         Transform boost = Object.FindObjectOfType<Boost>().transform;
         float height = boost.position.y;
@@ -39,7 +40,6 @@ public class ClimberTests
         Scenes.Run(1);
         Assert.Equal(height - 600, boost.position.y, 0.1f);
         Assert.NotEqual(offset, background.mainTextureOffset.y);
-        Random.InitState(3);
         Scenes.Run(10);
         Assert.Contains(Object.FindObjectsOfType<Entity>(), entity => entity.name.StartsWith("Walls") && entity.transform.position.y > 1900);
         Enemy[] enemies = Object.FindObjectsOfType<Enemy>();

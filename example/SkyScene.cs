@@ -34,7 +34,7 @@ public static partial class Scenes
         GameObject extraHeart = Ui("Extra heart", 100, 1000, 80, 80);
         extraHeart.AddComponent<Image>().enabled = false;
 
-        GameObject player = Make("Player");
+        GameObject player = Make("Player", -1360);
         PlayerInput input = Set(player.AddComponent<PlayerInput>(), ("startingXPosition", 400f), ("swapClip", Sound("swap")), ("pickupLine1", Sound("nice")), ("pickupLine2", Sound("great")));
         input.speed = 300;
         input.acceleration = 10;

@@ -11,9 +11,14 @@ public abstract class TutorialController : InputController
     protected abstract void Init();
     protected abstract void DoStep();
 
+    private string DoneKey
+    {
+        get { return GetType().FullName + ".done"; }
+    }
+
     public bool IsDone()
     {
-        return PlayerPrefs.GetInt(GetType().FullName + ".done") == 1;
+        return PlayerPrefs.GetInt(DoneKey) == 1;
     }
 
     private void Start()
@@ -35,7 +40,7 @@ public abstract class TutorialController : InputController
         ShowStep();
         if (currentStep >= steps.Length)
         {
-            PlayerPrefs.SetInt(GetType().FullName + ".done", 1);
+            PlayerPrefs.SetInt(DoneKey, 1);
             gameObject.SetActive(false);
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AchievementFramework;
 using UIFramework;
 using UnityEngine;
@@ -91,7 +92,7 @@ public abstract class AbstractGameManager : MonoBehaviour
         paused = true;
         pauseables.ForEach(pauseable => pauseable.Pause());
         DoAchievementCalls();
-        IPlayerScore score = FindObjectOfType<IPlayerScore>();
+        IPlayerScore score = FindObjectsOfType<MonoBehaviour>().OfType<IPlayerScore>().FirstOrDefault();
         Debug.Log(score == null ? "Game over" : "Game over. Score: " + score.GetScore() + ", tickets: " + score.GetTickets());
     }
 

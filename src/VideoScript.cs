@@ -68,6 +68,7 @@ public class VideoScript : MonoBehaviour {
 		if (isSetup) {
 			activeClips--;
 		}
+		Destroy(texture);
 	}
 
 	void VideoErrorEvent(VideoPlayer player, string message) {

@@ -53,9 +53,11 @@ public class MenuTests
         Scenes.Run(0.1f);
         Assert.False(players[1].isPlaying);
 
+        Texture texture = players[0].GetComponent<RawImage>().texture;
         SystemInfo.systemMemorySize = 500;
         players = Scenes.Video(8).Select(view => view.GetComponent<VideoPlayer>()).ToArray();
         Scenes.Run(0.1f);
+        Assert.True(texture == null);
         Assert.Equal("Video 0 SD", players[0].clip.name);
         Assert.Equal(4, players.Count(player => player.clip != null));
         players[4].transform.position = new Vector3(100, 540);

@@ -39,7 +39,7 @@ namespace UIFramework
             for (int second = 3; second > 0; second--)
             {
                 text.text = second.ToString();
-                yield return new WaitForSeconds(1);
+                yield return new WaitForSecondsRealtime(1);
             }
             text.text = "";
             countDownOver?.Invoke();

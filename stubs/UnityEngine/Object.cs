@@ -46,16 +46,26 @@ public class Object
         return copy;
     }
 
-    // Done at the end of the frame, as Unity does; only GameObjects are destroyed here.
-    public static void Destroy(Object obj) => PlayerLoop.destroyQueue.Add(obj);
+    // Done at the end of the frame for GameObjects, as Unity does; other objects, such as textures, go at once.
+    public static void Destroy(Object obj)
+    {
+        if (obj is GameObject)
+        {
+            PlayerLoop.destroyQueue.Add(obj);
+        }
+        else if (obj)
+        {
+            obj.destroyed = true;
+        }
+    }
     public static void Destroy(Object obj, float delay) => PlayerLoop.timedDestroys.Add((obj, Time.time + delay));
 
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).dontDestroyOnLoad = true;
 
-    public static T[] FindObjectsOfType<T>() =>
+    public static T[] FindObjectsOfType<T>() where T : Object =>
         PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
 
-    public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
+    public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 }
 
 public sealed class GameObject : Object
@@ -178,6 +188,14 @@ public class WaitForSeconds
     public WaitForSeconds(float seconds)
     {
         this.seconds = seconds;
+    }
+}
+
+// Time is never scaled here, so real time runs as game time.
+public class WaitForSecondsRealtime : WaitForSeconds
+{
+    public WaitForSecondsRealtime(float seconds) : base(seconds)
+    {
     }
 }
 

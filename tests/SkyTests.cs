@@ -85,6 +85,7 @@ public class SkyTests
         Assert.DoesNotContain("Game over", PoolTests.Output(0.7f));
         string output = PoolTests.Output(0.2f);
         Assert.Contains("Achievement sky_swimmer_close_calls_5: 20%", output);
+        Assert.Contains("Game over. Score: ", output);
         Assert.True(GameManager.instance.IsPaused());
     }
 

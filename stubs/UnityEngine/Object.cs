@@ -46,18 +46,8 @@ public class Object
         return copy;
     }
 
-    // Done at the end of the frame for GameObjects, as Unity does; other objects, such as textures, go at once.
-    public static void Destroy(Object obj)
-    {
-        if (obj is GameObject)
-        {
-            PlayerLoop.destroyQueue.Add(obj);
-        }
-        else if (obj)
-        {
-            obj.destroyed = true;
-        }
-    }
+    // Done at the end of the frame, as Unity does.
+    public static void Destroy(Object obj) => PlayerLoop.destroyQueue.Add(obj);
     public static void Destroy(Object obj, float delay) => PlayerLoop.timedDestroys.Add((obj, Time.time + delay));
 
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).dontDestroyOnLoad = true;

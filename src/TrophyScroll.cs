@@ -10,8 +10,8 @@ public class TrophyScroll : SnappyScrollView{
     protected override void Init(){
         scroll = gameObject.GetComponent<ScrollRect>();
         scroll.inertia = true;
-        points = new float[(startingContent.Length)];
-        stepSize = 1f / (float) (startingContent.Length - 1f);
+        points = new float[startingContent.Length];
+        stepSize = 1f / (startingContent.Length - 1f);
 
         StartCoroutine(CreateGameViews());
     }
@@ -29,12 +29,10 @@ public class TrophyScroll : SnappyScrollView{
                                                c.GetComponent<RectTransform>().sizeDelta.y);
         Vector2 refRes = 0.5f*c.GetComponent<CanvasScaler>().referenceResolution;
         float canvasScale = canvasMaxSize / Mathf.Max(refRes.x, refRes.y);
-        float offsetPos = canvasMaxSize - Mathf.Max(refRes.x, refRes.y) * (1f) / (canvasScale);
+        float offsetPos = canvasMaxSize - Mathf.Max(refRes.x, refRes.y) / canvasScale;
         GetComponentInChildren<HorizontalLayoutGroup>().spacing = - offsetPos;
 
         for (int i = 0; i < gameViews.Count; i++){
-            float xPosition = canvasMaxSize * 2 * i;
-
             points[i] = stepSize * i;
         }
 

@@ -58,7 +58,7 @@ public class InputController : MonoBehaviour
         if (Input.touchCount > 0)
         {
             Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-            Vector2 deltaPos = new Vector3(touchPos.x - currentTouchInfo.position.x,
+            Vector2 deltaPos = new Vector2(touchPos.x - currentTouchInfo.position.x,
                                            touchPos.y - currentTouchInfo.position.y);
 
             currentTouchInfo.Set(touchPos, deltaPos);

@@ -37,7 +37,7 @@ namespace SkySwimmer {
             shake.SetShake(Random.insideUnitCircle * 1 * GameManager.instance.deltaTime, true);
             if (GetComponent<Collider2D>().bounds.min.x > GameManager.instance.GetMapSize().max.x)
             {
-                shake.SetShake(new Vector2(0, 0), true);
+                shake.SetShake(Vector2.zero, true);
                 ObjectPool.RemoveObject(gameObject);
             }
         }

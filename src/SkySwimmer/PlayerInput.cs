@@ -138,7 +138,7 @@ namespace SkySwimmer {
             }
             takingDamage = true;
 
-            shake.StartShake(new Vector2(2, 2), 500 / 1000.0f, shake.GetShakeObject(new Vector2(0, 0)));
+            shake.StartShake(new Vector2(2, 2), 500 / 1000.0f, shake.GetShakeObject(Vector2.zero));
 
             foreach (var wing in wings)
             {
